@@ -1,0 +1,36 @@
+using System.Data.Entity;
+using System.Web;
+using System.Data.Entity.SqlServer;
+
+using System.Data.Entity.Infrastructure;
+using System.Data.SqlClient;
+using System.Data.Entity.Core.Objects;
+
+namespace Common
+{
+public partial class GetCustomerPricingPercentages_Result
+{
+
+    public string Name
+    {
+
+        get; set;
+
+    }
+
+    public double StainExpressPercentage
+    {
+
+        get; set;
+
+    }
+
+    public double PriceIncreasePercentage
+    {
+
+        get; set;
+
+    }
+
+}
+}

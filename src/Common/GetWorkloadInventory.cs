@@ -1,0 +1,74 @@
+using System;
+using System.Data.Entity;
+using System.Web;
+using System.Data.Entity.SqlServer;
+
+using System.Data.Entity.Infrastructure;
+using System.Data.SqlClient;
+using System.Data.Entity.Core.Objects;
+
+namespace Common
+{
+using System;
+
+public partial class GetWorkloadInventory_Result
+{
+
+    public string Category
+    {
+
+        get; set;
+
+    }
+
+    public string Size
+    {
+
+        get; set;
+
+    }
+
+    public string ItemType
+    {
+
+        get; set;
+
+    }
+
+    public Nullable<int> CustomerCount
+    {
+
+        get; set;
+
+    }
+
+    public Nullable<int> Count
+    {
+
+        get; set;
+
+    }
+
+    public int Category_OrderPriority
+    {
+
+        get; set;
+
+    }
+
+    public int Size_OrderPriority
+    {
+
+        get; set;
+
+    }
+
+    public int CustomerInventoryId
+    {
+
+        get; set;
+
+    }
+
+}
+}
