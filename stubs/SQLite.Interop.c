@@ -107,7 +107,6 @@ int SIdca7c218fe9393fb(D *db, const char *sql, int n, S **st, const char **tail,
 int SI9c6d7cd7b7d38055(S *s) { return sqlite3_step(s); }
 int SI7a4943591207dd14(S *s) { return sqlite3_reset(s); }
 int SIdbbe1b52f304f379(S *s) { return sqlite3_finalize(s); }
-void SI3723ba2973e3b57b(D *db) { sqlite3_interrupt(db); }
 
 /* connection state and errors */
 const void *SI9bf461db9bf83c22(D *db, int *n) { return L(sqlite3_errmsg(db), n); }
@@ -120,9 +119,6 @@ int SI6e6c544c028b2de9(D *db) { return sqlite3_changes(db); }
 sqlite3_int64 SI3f596ca698b243fc(D *db) { return sqlite3_last_insert_rowid(db); }
 int SI8e33e5864c547f3f(D *db, int ms) { return sqlite3_busy_timeout(db, ms); }
 int SI3d45b939740dff51(D *db) { return sqlite3_get_autocommit(db); }
-int SI0e7c9abcb195c68c(D *db, int op, int v) { return sqlite3_limit(db, op, v); }
-const char *SI61a330d2e855b61b(D *db, const char *name) { return sqlite3_db_filename(db, name); }
-int SI989b06a5a9b937fe(D *db, const char *name) { return sqlite3_db_readonly(db, name); }
 D *SI7f41c842e0d89557(S *s) { return sqlite3_db_handle(s); }
 int SIb4089165600bb7f5(S *s) { return sqlite3_stmt_readonly(s); }
 void SIfc350ae509dc2b53(void *p) { sqlite3_free(p); }
@@ -133,13 +129,8 @@ int SI00b5de0dbe05adc8(void) { return sqlite3_libversion_number(); }
 const char *SI609efcf96ea8408a(void) { return sqlite3_sourceid(); }
 const char *SI075258fe7332f5c9(void) { return "1.0.115.5"; }
 const char *SIab3ed5feb3c43f0c(void) { return "SQLite.Interop.c stand-in over system libsqlite3"; }
-const char *SIc2d8715ee8c9e908(int n) { return 0; }
-int SIada7f27769d7f95b(const char *opt) { return 0; }
-const char *SIc3b0ae4f7a27b7a8(int n) { return sqlite3_compileoption_get(n); }
-int SIa26b8e5116b7d93b(const char *opt) { return sqlite3_compileoption_used(opt); }
 int SIa069da76968b7553(int op, void *a, void *b) { return sqlite3_config(op, a, b); }
 int SIf4199c70bfb81a15(D *db, int op, void *a, void *b, void *c) { return sqlite3_db_config(db, op, a, b, c); }
-int SIa62692883d0c456a(void) { return sqlite3_shutdown(); }
 
 /* hooks */
 void *SIfd52d1389825aac4(D *db, int (*f)(void *), void *u) { return sqlite3_commit_hook(db, f, u); }
@@ -147,7 +138,6 @@ void *SIea4313bfab0cfe57(D *db, void (*f)(void *), void *u) { return sqlite3_rol
 void *SI546abd8b90c0f48d(D *db, void (*f)(void *, int, const char *, const char *, sqlite3_int64), void *u) {
   return sqlite3_update_hook(db, f, u);
 }
-void *SI824276b89178ecbe(D *db, void (*f)(void *, const char *), void *u) { return sqlite3_trace(db, f, u); }
 intptr_t SI3f8b1cdb4dc92eff(D *db, unsigned m, int (*f)(unsigned, void *, void *, void *), void *u) {
   return sqlite3_trace_v2(db, m, f, u);
 }
@@ -174,9 +164,6 @@ int SIf8ee6276be88ce12(S *s) { return sqlite3_column_count(s); }
 int SI4983499b64278231(S *s, int i) { return sqlite3_column_type(s, i); }
 const void *SI64119fb980b7e962(S *s, int i, int *n) { return L(sqlite3_column_name(s, i), n); }
 const void *SI8dd2c969f2a6a31e(S *s, int i, int *n) { return L(sqlite3_column_decltype(s, i), n); }
-const void *SI7da3b9691a73b4a2(S *s, int i, int *n) { return L(sqlite3_column_database_name(s, i), n); }
-const void *SI0fe7fecb92f1b44b(S *s, int i, int *n) { return L(sqlite3_column_table_name(s, i), n); }
-const void *SIdeb28053ce71d5b4(S *s, int i, int *n) { return L(sqlite3_column_origin_name(s, i), n); }
 int SIbff6307869d58daf(S *s, int i) { return sqlite3_column_int(s, i); }
 sqlite3_int64 SIf8364af380546f2d(S *s, int i) { return sqlite3_column_int64(s, i); }
 double SIa3f7b31190ce0815(S *s, int i) { return sqlite3_column_double(s, i); }
@@ -187,9 +174,3 @@ const void *SIe2cb515ade8c0235(S *s, int i, int *n) {
 }
 const void *SIbc9b0b73a965892b(S *s, int i) { return sqlite3_column_blob(s, i); }
 int SId99ac2a61d035e11(S *s, int i) { return sqlite3_column_bytes(s, i); }
-int SIc8c63d94dd03040b(D *db, const char *dbn, const char *tbl, const char *col, const char **type, const char **coll,
-                       int *notNull, int *pk, int *autoInc, int *typeLen, int *collLen) {
-  int rc = sqlite3_table_column_metadata(db, dbn, tbl, col, type, coll, notNull, pk, autoInc);
-  if (rc == SQLITE_OK) L(*type, typeLen), L(*coll, collLen);
-  return rc;
-}
