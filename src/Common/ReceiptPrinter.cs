@@ -153,7 +153,7 @@ namespace Common
                 var customer = dm.Customers.FirstOrDefault(c => c.CustomerId == customerId);
                 if (customer == null) return;
 
-                var invoice = dm.vwInvoicesReadyToPrint2.FirstOrDefault(i => i.Id == invoiceId);
+                var invoice = dm.vwInvoicesReadyToPrint2.FirstOrDefault(i => i.InvoiceId == invoiceId);
                 if (invoice == null) return;
 
                 try
