@@ -92,7 +92,7 @@ namespace Common.Tests
             Assert.Equal(new[] { 4, 3, 9 }, lines.Select(l => l.ItemCount));
             Assert.Equal(new[] { 0, 0, 1 }, lines.Select(l => l.BadCount));
             Assert.Equal(new int?[] { 1000, 2000, 300 }, lines.Select(l => l.Cost));
-            Assert.Equal(new int?[] { null, null, 1 }, dm.GetWorkloadInventoryForInvoice_backup_20140820(delivery.InvoiceId).Select(l => l.BadCount).Select(b => b == 0 ? null : b));
+            Assert.Equal(new int?[] { 0, 0, 1 }, dm.GetWorkloadInventoryForInvoice_backup_20140820(delivery.InvoiceId).Select(l => l.BadCount));
             Assert.Equal(new[] { "Large", "Large", "Small" }, dm.GetInvoiceForPrinter(delivery.InvoiceId).Select(l => l.Size));
             Assert.Equal(1200, dm.UpdateInvoiceItemCount(delivery.InvoiceId, 3, 2, 1).Single().Cost);
             Assert.Equal(delivery.DeliveryId, dm.GetCustomerInvoiceById(1).Single().Id);
