@@ -41,7 +41,8 @@ INSERT INTO CustomerLogin VALUES (1, randomblob(16), 1, 'desk@grand.example', 'p
         }
 
         // The Grand Hotel's pre-list of 5 shirts, 3 large sheets and 10 napkins, counted (4 shirts, 3 sheets, 9 napkins, 1 napkin condemned),
-        // packed (4 shirts and 1 stained; 3 sheets; 9 napkins), sealed in two bags and sent out on one delivery.
+        // packed (4 shirts and 1 stained; 3 sheets; 9 napkins in three packages), sealed in two bags (shirts and sheets, then the napkins)
+        // and sent out on one delivery.
         protected class Delivery
         {
             public int WorkloadId, InvoiceId, DeliveryId;
@@ -59,8 +60,8 @@ INSERT INTO CustomerLogin VALUES (1, randomblob(16), 1, 'desk@grand.example', 'p
                     dm.UpdateInvoiceItemBadCount(InvoiceId, 4, 1, 1).ToList();
                     dm.FinishCounting(WorkloadId, 1).ToList();
                     var lines = dm.InvoiceItems.Where(i => i.InvoiceId == InvoiceId).OrderBy(i => i.InventoryItemTypeId).Select(i => i.InvoiceItemId).ToList();
-                    Packages = new[] { Pack(dm, lines[0], 4, 1), Pack(dm, lines[1], 3, 0), Pack(dm, lines[2], 9, null) };
-                    Dispatches = new[] { Seal(dm, Packages[0] + "," + Packages[1], "SEAL-1"), Seal(dm, Packages[2].ToString(), "SEAL-2") };
+                    Packages = new[] { Pack(dm, lines[0], 4, 1), Pack(dm, lines[1], 3, 0), Pack(dm, lines[2], 3, null), Pack(dm, lines[2], 3, null), Pack(dm, lines[2], 3, null) };
+                    Dispatches = new[] { Seal(dm, Packages[0] + "," + Packages[1], "SEAL-1"), Seal(dm, string.Join(",", Packages.Skip(2)), "SEAL-2") };
                     dm.UpdateDispatchDeliveryId(string.Join(",", Dispatches));
                     var first = Dispatches[0];
                     DeliveryId = dm.Dispatches.AsNoTracking().Single(d => d.DispatchId == first).DeliveryId.Value;

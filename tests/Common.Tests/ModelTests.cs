@@ -50,9 +50,9 @@ namespace Common.Tests
             using (var dm = new DataModel())
             {
                 var bags = dm.vwDispatchBagPackageContents.OrderBy(p => p.PackageId).ToList();
-                Assert.Equal(new long?[] { 1, 2, 1 }, bags.Select(p => p.BagNumber));
-                Assert.Equal(new[] { "Shirt", "Sheet", "Napkin" }, bags.Select(p => p.ItemType));
-                Assert.Equal(new int?[] { 1, 0, 0 }, bags.Select(p => p.ItemCountStain));
+                Assert.Equal(new long?[] { 1, 2, 1, 2, 3 }, bags.Select(p => p.BagNumber));
+                Assert.Equal(new[] { "Shirt", "Sheet", "Napkin", "Napkin", "Napkin" }, bags.Select(p => p.ItemType));
+                Assert.Equal(new int?[] { 1, 0, 0, 0, 0 }, bags.Select(p => p.ItemCountStain));
 
                 var ready = dm.vwInvoicesReadyToPrint2.Single();
                 Assert.Equal(delivery.DeliveryId, ready.Id);

@@ -31,6 +31,9 @@ namespace Common.Tests
 
             Assert.Equal(login.GUID, dm.UpdateCustomerLogin(1, "chef@grand.example", "pw", true, true).Single().GUID);
             Assert.Empty(dm.LoginCustomer("chef@grand.example", "pw", "127.0.0.1"));
+            var other = dm.UpdateCustomerLogin(2, "chef@grand.example", "two", true, false).Single();
+            dm.LoginCustomer("chef@grand.example", "two", "::1").ToList();
+            Assert.Equal(other.CustomerLoginId, dm.CustomerLoginLogs.Single(l => l.IPAddress == "::1").CustomerLoginId);
         }
 
         [Fact]
@@ -95,6 +98,8 @@ namespace Common.Tests
             Assert.Equal(new int?[] { 0, 0, 1 }, dm.GetWorkloadInventoryForInvoice_backup_20140820(delivery.InvoiceId).Select(l => l.BadCount));
             Assert.Equal(new[] { "Large", "Large", "Small" }, dm.GetInvoiceForPrinter(delivery.InvoiceId).Select(l => l.Size));
             Assert.Equal(1200, dm.UpdateInvoiceItemCount(delivery.InvoiceId, 3, 2, 1).Single().Cost);
+            dm.UpdateInventoryItemType("Spa", "Robe", "Large", 0);
+            Assert.Null(dm.UpdateInvoiceItemBadCount(delivery.InvoiceId, 5, 1, 1).Single().Cost);
             Assert.Equal(delivery.DeliveryId, dm.GetCustomerInvoiceById(1).Single().Id);
         }
 
@@ -102,6 +107,7 @@ namespace Common.Tests
         public void PackingAndDispatch()
         {
             var delivery = new Delivery();
+            Assert.Equal(new[] { 0, 0, 1, 1, 1 }.Select(b => delivery.Dispatches[b]), dm.DispatchPackages.OrderBy(p => p.PackageId).Select(p => p.DispatchId));
             Assert.Equal(new[] { 4, 3 }, dm.GetWorkloadInventoryForDispatch(delivery.Dispatches[0]).Select(l => l.ItemCount));
             var notes = dm.GetDeliveryNoteCategoriesByBagSeal(string.Join(",", delivery.Dispatches)).OrderBy(n => n.DispatchId).ToList();
             Assert.Equal(new[] { "SEAL-1", "SEAL-2" }, notes.Select(n => n.BagSeal));
@@ -136,6 +142,7 @@ namespace Common.Tests
             var moved = dm.UpdateDeliveryId(delivery.Dispatches[1].ToString()).Single();
             Assert.Equal(new object[] { "Napkin", 9 }, new object[] { moved.ItemType, moved.ItemCount });
             Assert.Equal(delivery.DeliveryId + 1, dm.Dispatches.AsNoTracking().Single(d => d.BagSeal == "SEAL-2").DeliveryId);
+            Assert.Empty(dm.UpdateDeliveryId("99"));
         }
 
         [Fact]
