@@ -91,11 +91,11 @@ CREATE VIEW vwCustomerBagsReadyToDispatch AS SELECT d.DispatchId, d.BagSeal, (SE
 CREATE VIEW vwDispatchesOutForDelivery AS SELECT DISTINCT InvoiceId FROM Dispatch WHERE DispatchStatusId = 2;
 CREATE VIEW vwDispatchesReadyToPrint AS SELECT d.DeliveryId, i.CustomerId, i.WorkloadId, MIN(d.DateCreated) AS DateCreated, group_concat(d.DispatchId, ',') AS Dispatch, MAX(d.DateDelivered) AS DateDelivered
   FROM Dispatch d JOIN Invoice i USING (InvoiceId) WHERE d.DeliveryId IS NOT NULL GROUP BY d.DeliveryId, i.InvoiceId;
-CREATE VIEW vwInvoicesReadyToPrint AS SELECT DISTINCT d.DeliveryId AS Id, i.CustomerId, i.WorkloadId, i.DateCreated, i.OperatorLoginId, i.InvoiceStatusId, i.InvoiceId, wt.Type AS InvoiceType
+CREATE VIEW vwInvoicesReadyToPrint AS SELECT d.DispatchId AS Id, i.CustomerId, i.WorkloadId, i.DateCreated, i.OperatorLoginId, i.InvoiceStatusId, i.InvoiceId, wt.Type AS InvoiceType
   FROM Dispatch d JOIN Invoice i USING (InvoiceId) JOIN Workload w ON w.WorkloadId = i.WorkloadId JOIN WorkloadType wt ON wt.WorkloadTypeId = w.WorkloadTypeId WHERE d.DeliveryId IS NOT NULL;
-CREATE VIEW vwInvoicesReadyToPrint2 AS SELECT v.Id, v.CustomerId, v.WorkloadId, v.DateCreated, v.OperatorLoginId, v.InvoiceStatusId, v.InvoiceType, v.InvoiceId,
-  (SELECT group_concat(d.DispatchId, ',') FROM Dispatch d WHERE d.DeliveryId = v.Id AND d.InvoiceId = v.InvoiceId) AS Invoice, IFNULL(i.Printed, 0) AS Printed
-  FROM vwInvoicesReadyToPrint v JOIN Invoice i USING (InvoiceId);
+CREATE VIEW vwInvoicesReadyToPrint2 AS SELECT DISTINCT x.DeliveryId AS Id, v.CustomerId, v.WorkloadId, v.DateCreated, v.OperatorLoginId, v.InvoiceStatusId, v.InvoiceType, v.InvoiceId,
+  (SELECT group_concat(d.DispatchId, ',') FROM Dispatch d WHERE d.DeliveryId = x.DeliveryId AND d.InvoiceId = v.InvoiceId) AS Invoice, IFNULL(i.Printed, 0) AS Printed
+  FROM vwInvoicesReadyToPrint v JOIN Dispatch x ON x.DispatchId = v.Id JOIN Invoice i ON i.InvoiceId = v.InvoiceId;
 
 INSERT INTO WorkloadStatus VALUES (1, 'Open'), (2, 'Received'), (3, 'Counted');
 INSERT INTO InvoiceStatus VALUES (1, 'Counting'), (2, 'Counted');

@@ -54,6 +54,7 @@ namespace Common.Tests
                 Assert.Equal(new[] { "Shirt", "Sheet", "Napkin", "Napkin", "Napkin" }, bags.Select(p => p.ItemType));
                 Assert.Equal(new int?[] { 1, 0, 0, 0, 0 }, bags.Select(p => p.ItemCountStain));
 
+                Assert.Equal(delivery.Dispatches, dm.vwInvoicesReadyToPrints.ToList().Select(v => v.Id.Value).OrderBy(id => id));
                 var ready = dm.vwInvoicesReadyToPrint2.Single();
                 Assert.Equal(delivery.DeliveryId, ready.Id);
                 Assert.Equal(delivery.InvoiceId, ready.InvoiceId);

@@ -76,6 +76,10 @@ namespace Common.Tests
             AssertPrinted("Clean Co\n", "BAG", "SEAL-1", "Prelist No: ", "PL-100", " / anna", "Package # 1\n", "  4 x Large Shirt\n", "  1 stained x Large Shirt\n",
                 "Package # 2\n", "  3 x Large Sheet\n", "Total Items" + new string(' ', 9) + "8\n", "[Code39 " + (5000000 + delivery.Dispatches[0]) + "]");
             Assert.DoesNotContain("Napkin", output.ToString());
+
+            Execute("UPDATE Invoice SET DateCreated = '2026-03-04 05:06:07'");
+            ReceiptPrinter.PrintDispatch(printer, delivery.Dispatches[1]);
+            AssertPrinted("SEAL-2", new System.DateTime(2026, 3, 4, 5, 6, 7) + "\n");
         }
 
         [Fact]
