@@ -98,7 +98,14 @@ int SIfcfad09d1b0a60ec(const char *file, const char *vfs, int flags, int extFunc
   }
   return rc;
 }
-int SIa1d7e21a548b910c(D *db) { return sqlite3_close_v2(db); }
+/* a connection closed inside a transaction (EF closes before it rolls back) must not keep its write lock */
+int SIa1d7e21a548b910c(D *db) {
+  if (db && !sqlite3_get_autocommit(db)) {
+    for (S *s = sqlite3_next_stmt(db, 0); s; s = sqlite3_next_stmt(db, s)) sqlite3_reset(s);
+    sqlite3_exec(db, "ROLLBACK", 0, 0, 0);
+  }
+  return sqlite3_close_v2(db);
+}
 int SIdca7c218fe9393fb(D *db, const char *sql, int n, S **st, const char **tail, int *len) {
   int rc = sqlite3_prepare_v2(db, sql, n, st, tail);
   L(*tail, len);

@@ -32,7 +32,7 @@ CREATE TABLE Workload (WorkloadId INTEGER PRIMARY KEY AUTOINCREMENT, CustomerId 
 CREATE TABLE WorkloadsAudit (WorkloadAuditId INTEGER PRIMARY KEY AUTOINCREMENT, CustomerId int NOT NULL REFERENCES Customer, CustomerLoginId int NOT NULL REFERENCES CustomerLogin, DateCreated datetime NOT NULL, WorkloadStatusId int NOT NULL REFERENCES WorkloadStatus, OperatorLoginId int NOT NULL REFERENCES OperatorLogin, WorkloadTypeId int NOT NULL REFERENCES WorkloadType);
 CREATE TABLE WorkloadStatus (WorkloadStatusId INTEGER PRIMARY KEY AUTOINCREMENT, Status nvarchar);
 CREATE TABLE WorkloadType (WorkloadTypeId INTEGER PRIMARY KEY AUTOINCREMENT, Type nvarchar, CanStartCycle bit NOT NULL);
-CREATE TABLE sysdiagrams (name nvarchar, principal_id int NOT NULL, diagram_id INTEGER PRIMARY KEY AUTOINCREMENT, version int, definition blob);
+CREATE TABLE sysdiagrams (name nvarchar, principal_id int NOT NULL, diagram_id INTEGER PRIMARY KEY AUTOINCREMENT, version int, definition blob, UNIQUE (principal_id, name));
 CREATE TABLE DispatchOperator (DeliveryId int NOT NULL, OperatorLoginId int NOT NULL, DeviceName nvarchar, PosPrinter nvarchar, LastEdit datetime NOT NULL, PRIMARY KEY (DeliveryId, OperatorLoginId));
 CREATE TABLE VAT (VAT real PRIMARY KEY);
 

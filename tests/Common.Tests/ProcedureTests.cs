@@ -186,6 +186,9 @@ namespace Common.Tests
             Assert.Equal(new object[] { "Model", 2, (byte)2 }, new object[] { diagram.name, diagram.version, diagram.definition[0] });
             Assert.Equal(1, dm.sp_dropdiagram("Model", 1));
             Assert.Empty(dm.sysdiagrams);
+            Assert.Equal(1, dm.sp_creatediagram("Plan", 1, 1, new byte[] { 1 }));
+            Assert.ThrowsAny<Exception>(() => dm.sp_creatediagram("Plan", 1, 1, new byte[] { 1 }));
+            Assert.Equal(1, dm.sp_creatediagram("Plan", 2, 1, new byte[] { 1 }));
         }
 
         [Fact]
