@@ -28,6 +28,8 @@ namespace Microsoft.PointOfService
 
         public void TransactionPrint(PrinterStation station, PrinterTransactionControl control) { }
 
+        public void ClearOutput() { }
+
         public void PrintNormal(PrinterStation station, string data)
         {
             writer.Write(data);

@@ -13,7 +13,7 @@ namespace Common
     {
         private static string Justify(int lineLength, string left, string right)
         {
-            var padding = new String(' ', lineLength - left.Length - right.Length);
+            var padding = new String(' ', Math.Max(0, lineLength - left.Length - right.Length));
             return left + padding + right;
         }
 
@@ -78,6 +78,8 @@ namespace Common
                 }
                 catch (PosControlException)
                 {
+                    posPrinter.ClearOutput();
+                    throw;
                 }
             }
         }
@@ -139,6 +141,8 @@ namespace Common
                 }
                 catch (PosControlException)
                 {
+                    posPrinter.ClearOutput();
+                    throw;
                 }
             }
         }
@@ -180,7 +184,7 @@ namespace Common
                     try
                     {
                         var workload = dm.Workloads.FirstOrDefault(w => w.WorkloadId == invoice.WorkloadId);
-                        var opId = workload.OperatorAuthoriseId;
+                        var opId = workload?.OperatorAuthoriseId;
                         var opName = dm.OperatorLogins.Where(o => o.OperatorLoginId == opId).Select(s => s.Username).FirstOrDefault();
 
                         if (workload == null)
@@ -255,13 +259,13 @@ namespace Common
 
                     double vatRate;
                     var vatSetting = dm.Settings.FirstOrDefault(s => s.SettingName == "VAT Amount");
-                    if (vatSetting == null) vatRate = 0.14; else vatRate = Convert.ToDouble(vatSetting.SettingValue);
+                    if (vatSetting == null) vatRate = 0.14; else vatRate = Convert.ToDouble(vatSetting.SettingValue, CultureInfo.InvariantCulture);
 
                     var vatTotal = total * vatRate;
                     var invTotal = total + vatTotal;
 
                     invoiceString.Append(PosPrint("|300uF|bC", Justify(posPrinter.RecLineChars, "SUB TOTAL", string.Format("R {0}", total.ToString("F"))), "\n"));
-                    invoiceString.Append(PosPrint("|uC", Justify(posPrinter.RecLineChars, "+ VAT (" + vatRate.ToString().Substring(vatRate.ToString().IndexOf(".") + 1) + "%)", string.Format("R {0}", vatTotal.ToString("F"))), "\n|N"));
+                    invoiceString.Append(PosPrint("|uC", Justify(posPrinter.RecLineChars, "+ VAT (" + (vatRate * 100).ToString("0.##") + "%)", string.Format("R {0}", vatTotal.ToString("F"))), "\n|N"));
                     invoiceString.Append(PosPrint("|100uF|bC|2C", Justify(posPrinter.RecLineChars / 2, "TOTAL", string.Format("R {0}", invTotal.ToString("F"))), "\n|N|500uF"));
 
                     if (invoiceDataSql.Count(i1 => i1.Category == "Laundry") > 0)
@@ -311,6 +315,8 @@ namespace Common
                 }
                 catch (PosControlException)
                 {
+                    posPrinter.ClearOutput();
+                    throw;
                 }
             }
         }
@@ -369,7 +375,7 @@ namespace Common
 
                         var bagno = package.BagNumber.Value;
                         var qty = package.ItemCount.Value;
-                        var stain = pk.ItemCountStain.Value;
+                        var stain = pk.ItemCountStain ?? 0;
                         var item = package.ItemType;
                         var size = package.Size;
 
@@ -411,9 +417,12 @@ namespace Common
                 }
                 catch (PosControlException)
                 {
+                    posPrinter.ClearOutput();
+                    throw;
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
         }
