@@ -19,7 +19,7 @@ namespace Common
 
         private static string PosPrint(params string[] p)
         {
-            return string.Join(string.Empty, p.Select(o => o.ToString().Replace("|", "\x1b|")).ToArray());
+            return string.Join(string.Empty, p.Select(o => o.Replace("|", "\x1b|")).ToArray());
         }
 
         public static void PrintTrolleyNotes(PosPrinter posPrinter, int invoiceId)
@@ -107,10 +107,10 @@ namespace Common
                     invoiceString.Append(PosPrint("|2C|cA", "PACKAGE", "\n", "|N"));
                     invoiceString.Append(PosPrint("|200uF"));
                     
-                    var refFld = package.InvoiceItem.Invoice.Workload.Reference; var idFld = package.InvoiceItem.Invoice.WorkloadId; var fldRefOrID = string.IsNullOrEmpty(refFld) ? idFld.ToString() : refFld;
+                    var reference = package.InvoiceItem.Invoice.Workload.Reference; var workloadReference = string.IsNullOrEmpty(reference) ? package.InvoiceItem.Invoice.WorkloadId.ToString() : reference;
                     var opId = package.InvoiceItem.Invoice.Workload.OperatorAuthoriseId; var opName = dm.OperatorLogins.Where(o => o.OperatorLoginId == opId).Select(s => s.Username).FirstOrDefault();
 
-                    invoiceString.Append(PosPrint("|2C|cA", string.Format("WorkOrder Id: {0} / {1}", fldRefOrID, opName), "\n", "|N"));
+                    invoiceString.Append(PosPrint("|2C|cA", string.Format("WorkOrder Id: {0} / {1}", workloadReference, opName), "\n", "|N"));
 
                     invoiceString.Append(PosPrint("|500uF"));
                     if (package.ItemCount > 0)
@@ -195,9 +195,9 @@ namespace Common
                         }
                         else
                         {
-                            var refFld = workload.Reference; var idFld = workload.WorkloadId; var fldRefOrID = string.IsNullOrEmpty(refFld) ? idFld.ToString() : refFld;
+                            var workloadReference = string.IsNullOrEmpty(workload.Reference) ? workload.WorkloadId.ToString() : workload.Reference;
                             invoiceString.Append(PosPrint("|300uF|bC", "Pre List Number: "));
-                            invoiceString.Append(PosPrint("|2C|cA", fldRefOrID));
+                            invoiceString.Append(PosPrint("|2C|cA", workloadReference));
                             invoiceString.Append(PosPrint("|300uF|bC", string.Format(" / {0}", opName), "\n", "|N"));
 
                             var workloadType = dm.WorkloadTypes.FirstOrDefault(w => w.WorkloadTypeId == workload.WorkloadTypeId);
@@ -225,31 +225,31 @@ namespace Common
 
                         if (i.ItemCount != 0)
                         {
-                            var costCentre = Convert.ToDouble(i.ItemCount.Value) * i.Cost.Value / 100d;
-                            total += costCentre;
+                            var amount = Convert.ToDouble(i.ItemCount.Value) * i.Cost.Value / 100d;
+                            total += amount;
 
                             var left = string.Format("  {0} x {1}", i.ItemCount, i.Size);
-                            var right = string.Format("R {0}", costCentre.ToString("F"));
+                            var right = string.Format("R {0}", amount.ToString("F"));
                             invoiceString.Append(PosPrint(Justify(posPrinter.RecLineChars, left, right), "\n"));
                         }
 
                         if (i.ItemCountStain != 0)
                         {
-                            var costCentre = Convert.ToDouble(i.ItemCountStain.Value) * i.Cost.Value / 100d;
-                            total += costCentre;
+                            var amount = Convert.ToDouble(i.ItemCountStain.Value) * i.Cost.Value / 100d;
+                            total += amount;
 
                             var left = string.Format("  {0} Stained x {1}", i.ItemCountStain, i.Size);
-                            var right = string.Format("R {0}", costCentre.ToString("F"));
+                            var right = string.Format("R {0}", amount.ToString("F"));
                             invoiceString.Append(PosPrint(Justify(posPrinter.RecLineChars, left, right), "\n"));
                         }
 
                         if (i.BadCount != 0 && i.BadCount - i.CondemnedPrinted > 0)
                         {
-                            var costCentre = 0d;
-                            total += costCentre;
+                            var amount = 0d;
+                            total += amount;
 
                             var left = string.Format("  {0} Condemned x {1}", i.BadCount, i.Size);
-                            var right = string.Format("R {0}", costCentre.ToString("F"));
+                            var right = string.Format("R {0}", amount.ToString("F"));
                             invoiceString.Append(PosPrint(Justify(posPrinter.RecLineChars, left, right), "\n"));
                         }
 
@@ -270,32 +270,32 @@ namespace Common
 
                     if (invoiceDataSql.Count(i1 => i1.Category == "Laundry") > 0)
                     {
-                        var laundryVatCentre = invoiceDataSql.Where(i => i.Category == "Laundry").Sum(result => result.ItemCount * result.Cost.Value / 100d).Value;
-                        laundryVatCentre += invoiceDataSql.Where(i => i.Category == "Laundry").Sum(result => result.ItemCountStain * result.Cost.Value / 100d).Value;
+                        var laundryTotal = invoiceDataSql.Where(i => i.Category == "Laundry").Sum(result => result.ItemCount * result.Cost.Value / 100d).Value;
+                        laundryTotal += invoiceDataSql.Where(i => i.Category == "Laundry").Sum(result => result.ItemCountStain * result.Cost.Value / 100d).Value;
 
-                        laundryVatCentre += laundryVatCentre * vatRate;
+                        laundryTotal += laundryTotal * vatRate;
 
-                        invoiceString.Append(PosPrint(Justify(posPrinter.RecLineChars, "Laundry", string.Format("R {0}", laundryVatCentre.ToString("F"))), "\n"));
+                        invoiceString.Append(PosPrint(Justify(posPrinter.RecLineChars, "Laundry", string.Format("R {0}", laundryTotal.ToString("F"))), "\n"));
                     }
 
                     if (invoiceDataSql.Count(i1 => i1.Category == "Linen") > 0)
                     {
-                        var linenVatCentre = invoiceDataSql.Where(i => i.Category == "Linen").Sum(result => result.ItemCount * result.Cost.Value / 100d).Value;
-                        linenVatCentre += invoiceDataSql.Where(i => i.Category == "Linen").Sum(result => result.ItemCountStain * result.Cost.Value / 100d).Value;
+                        var linenTotal = invoiceDataSql.Where(i => i.Category == "Linen").Sum(result => result.ItemCount * result.Cost.Value / 100d).Value;
+                        linenTotal += invoiceDataSql.Where(i => i.Category == "Linen").Sum(result => result.ItemCountStain * result.Cost.Value / 100d).Value;
 
-                        linenVatCentre += linenVatCentre * vatRate;
+                        linenTotal += linenTotal * vatRate;
 
-                        invoiceString.Append(PosPrint(Justify(posPrinter.RecLineChars, "Linen", string.Format("R {0}", linenVatCentre.ToString("F"))), "\n"));
+                        invoiceString.Append(PosPrint(Justify(posPrinter.RecLineChars, "Linen", string.Format("R {0}", linenTotal.ToString("F"))), "\n"));
                     }
 
                     if (invoiceDataSql.Count(i1 => i1.Category == "Food and Bev") > 0)
                     {
-                        var foodVatCentre = invoiceDataSql.Where(i => i.Category == "Food and Bev").Sum(result => result.ItemCount * result.Cost.Value / 100d).Value;
-                        foodVatCentre += invoiceDataSql.Where(i => i.Category == "Food and Bev").Sum(result => result.ItemCountStain * result.Cost.Value / 100d).Value;
+                        var foodTotal = invoiceDataSql.Where(i => i.Category == "Food and Bev").Sum(result => result.ItemCount * result.Cost.Value / 100d).Value;
+                        foodTotal += invoiceDataSql.Where(i => i.Category == "Food and Bev").Sum(result => result.ItemCountStain * result.Cost.Value / 100d).Value;
 
-                        foodVatCentre += foodVatCentre * vatRate;
+                        foodTotal += foodTotal * vatRate;
 
-                        invoiceString.Append(PosPrint(Justify(posPrinter.RecLineChars, "Food and Bev", string.Format("R {0}", foodVatCentre.ToString("F"))), "\n"));
+                        invoiceString.Append(PosPrint(Justify(posPrinter.RecLineChars, "Food and Bev", string.Format("R {0}", foodTotal.ToString("F"))), "\n"));
                     }
 
                     invoiceString.Append(PosPrint("|500uF"));
@@ -324,7 +324,7 @@ namespace Common
         public static void PrintDispatch(PosPrinter posPrinter, int dispatchId ) {
             
             var dispatchString = new StringBuilder();
-            string fldRefOrID = ""; string opName = "";
+            string workloadReference = ""; string opName = "";
             
             using (var dm = new DataModel())
             {
@@ -349,14 +349,14 @@ namespace Common
                     dispatchString.Append(PosPrint("|2C|cA", dispatch.BagSeal, "\n", "|N"));
                     dispatchString.Append(PosPrint("|200uF"));
                     
-                    var refFld = dispatch.Invoice.Workload.Reference; var idFld = dispatch.Invoice.WorkloadId;
-                    fldRefOrID = string.IsNullOrEmpty(refFld) ? idFld.ToString() : refFld;
+                    var reference = dispatch.Invoice.Workload.Reference;
+                    workloadReference = string.IsNullOrEmpty(reference) ? dispatch.Invoice.WorkloadId.ToString() : reference;
                     var opId = dispatch.Invoice.Workload.OperatorAuthoriseId; 
                     opName = dm.OperatorLogins.Where(o => o.OperatorLoginId == opId).Select(s => s.Username).FirstOrDefault(); 
 
                     dispatchString.Append(PosPrint("|200uF"));
                     dispatchString.Append(PosPrint("|300uF|bC", "Prelist No: "));
-                    dispatchString.Append(PosPrint("|2C|cA", fldRefOrID));
+                    dispatchString.Append(PosPrint("|2C|cA", workloadReference));
                     dispatchString.Append(PosPrint("|300uF|bC", string.Format(" / {0}", opName), "\n", "|N"));
 
                     dispatchString.Append(PosPrint("|300uF|bC", dateCreated.ToString(), "\n", "|N"));      
@@ -418,10 +418,6 @@ namespace Common
                 catch (PosControlException)
                 {
                     posPrinter.ClearOutput();
-                    throw;
-                }
-                catch (Exception)
-                {
                     throw;
                 }
             }
